@@ -24,9 +24,9 @@ public class LevelSelectScreen : MonoBehaviour
 		PlayerPrefs.SetInt("DeathsInARow", 0);
 		PlayerPrefs.SetInt("ShowHouseAd", 0);
 
-		_allAchievements = new string[] { "ACHIEVEMENT_ID_1", "ACHIEVEMENT_ID_2", "ACHIEVEMENT_ID_3",
-			"ACHIEVEMENT_ID_4", "ACHIEVEMENT_ID_5", "ACHIEVEMENT_ID_6", "ACHIEVEMENT_ID_7",
-			"ACHIEVEMENT_ID_8", "ACHIEVEMENT_ID_9", "ACHIEVEMENT_ID_10" };
+		_allAchievements = new string[] { "YOUR_ACHIEVEMENT_ID_01", "YOUR_ACHIEVEMENT_ID_02", "YOUR_ACHIEVEMENT_ID_03",
+			"YOUR_ACHIEVEMENT_ID_04", "YOUR_ACHIEVEMENT_ID_05", "YOUR_ACHIEVEMENT_ID_06", "YOUR_ACHIEVEMENT_ID_07",
+			"YOUR_ACHIEVEMENT_ID_08", "YOUR_ACHIEVEMENT_ID_09", "YOUR_ACHIEVEMENT_ID_10" };
 
 		// Only stored flags are unlocked; if Play is not connected yet this does nothing and
 		// ConnectGooglePlay retries later.

@@ -1,0 +1,52 @@
+// The start: dotnet run --project host -- [Scene] [step ...]
+// Loads the scene (default MainMenu), runs the steps, then prints the loaded scene and every saved key.
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace GameHost
+{
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            var steps = args.ToList();
+            string scene = "MainMenu";
+            if (steps.Count > 0 && !steps[0].Contains(':') && steps[0] != "show")
+            {
+                scene = steps[0];
+                steps.RemoveAt(0);
+            }
+            if (!Scenes.Names.Contains(scene))
+            {
+                Console.Error.WriteLine("unknown scene '" + scene + "'; scenes: " + string.Join(", ", Scenes.Names));
+                return 2;
+            }
+
+            var host = new Host();
+            // Leading pref steps are what the device had saved before the game started.
+            while (steps.Count > 0 && steps[0].StartsWith("pref:"))
+            {
+                string[] pair = steps[0].Substring(5).Split(new[] { '=' }, 2);
+                Host.SetPref(pair[0], pair.Length > 1 ? pair[1] : "");
+                steps.RemoveAt(0);
+            }
+            host.Start(scene);
+            foreach (string step in steps)
+            {
+                if (Runtime.QuitRequested) break;
+                try
+                {
+                    host.Step(step);
+                }
+                catch (ArgumentException e)
+                {
+                    Console.Error.WriteLine(e.Message);
+                    return 2;
+                }
+            }
+            host.PrintState();
+            return 0;
+        }
+    }
+}

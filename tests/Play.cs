@@ -1,0 +1,37 @@
+// What the tests share: a new device session per test, started through the host as the program does.
+using System.Linq;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play
+{
+    protected readonly Host host;
+
+    protected Play(int seed = 1)
+    {
+        host = new Host(seed);
+    }
+
+    protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+    protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+
+    protected static string Text(string name) { return Get<UnityEngine.UI.Text>(name).text; }
+
+    /// <summary>Starts a level with the given progress already saved, and presses the play panel.</summary>
+    protected void PlayLevel(string level, params (string key, int value)[] saved)
+    {
+        host.Start("MainMenu");
+        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+        host.Load(level);
+        Assert.True(host.Click("PlayPanel"));
+    }
+
+    protected static void NoErrors()
+    {
+        Assert.True(Runtime.Errors.Count == 0, string.Join("\n", Runtime.Errors));
+    }
+}
