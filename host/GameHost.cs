@@ -132,6 +132,7 @@ namespace GameHost
         /// <summary>Every active, enabled, non-empty text on the screen (not under a hidden group), with its object's name.</summary>
         public List<string> Show()
         {
+            Runtime.RunStarts();
             return UnityEngine.Object.FindObjectsOfType<Text>()
                 .Where(t => t.isActiveAndEnabled && t.text != "" && t.GetComponentsInParent<CanvasGroup>().All(g => g.alpha > 0))
                 .Select(t => t.name + ": " + t.text.Replace("\n", " / ")).ToList();
@@ -159,7 +160,8 @@ namespace GameHost
                 case "hit":
                 case "trigger":
                     string[] names = argument.Split(':');
-                    bool met = parts[0] == "hit" ? Hit(names[0], names[1]) : Trigger(names[0], names[1]);
+                    string phase = names.Length > 2 ? names[2] : "Enter";
+                    bool met = parts[0] == "hit" ? Hit(names[0], names[1], phase) : Trigger(names[0], names[1], phase);
                     if (!met) Runtime.RunFrame();
                     break;
                 case "show":

@@ -6,7 +6,7 @@ using static GameHost.Kit;
 
 namespace GameHost
 {
-    static partial class Scenes
+    public static partial class Scenes
     {
         static void LevelScene()
         {

@@ -7,7 +7,7 @@ using static GameHost.Kit;
 
 namespace GameHost
 {
-    static partial class Scenes
+    public static partial class Scenes
     {
         /// <summary>In build order: the index is the scene's level number.</summary>
         public static readonly string[] Names =
