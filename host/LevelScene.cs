@@ -177,7 +177,7 @@ namespace GameHost
 
             GameObject platforms = Node("Platforms", null, "PhysicsScroller");
             platforms.Add<Rigidbody2D>();
-            platforms.Add<PhysicsScroller>();
+            platforms.Add<PhysicsScroller>().velocity = new Vector2(0, 0);
             Box("startingPlatform", platforms, 0, 0, 12, 1);
             Box("Platform1", platforms, 14, 0, 6, 1);
             Box("Wall", platforms, 22, 1, 2, 4);
@@ -240,7 +240,7 @@ namespace GameHost
         {
             GameObject objects = Node("LevelObjects", null, "PhysicsScroller");
             objects.Add<Rigidbody2D>();
-            objects.Add<PhysicsScroller>();
+            objects.Add<PhysicsScroller>().velocity = new Vector2(0, 0);
 
             GameObject enemy = Node("Enemy", objects, 14, 1, "Enemy");
             enemy.Add<CircleCollider2D>();

@@ -302,7 +302,7 @@ namespace GameHost
 
             GameObject platforms = Node("Platforms", null, "PhysicsScroller");
             platforms.Add<Rigidbody2D>();
-            platforms.Add<PhysicsScroller>();
+            platforms.Add<PhysicsScroller>().velocity = new Vector2(0, 0);
             GameObject ground = Node("Ground", platforms, 0, 0, "Platform");
             ground.Add<BoxCollider2D>().size = new Vector2(30, 1);
             ground.Add<SpriteRenderer>().sprite = Art("ground", 30, 1);
