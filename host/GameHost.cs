@@ -16,7 +16,6 @@ namespace GameHost
         {
             Runtime.Reset();
             PluginStandIns.Reset();
-            Application.OpenedURLs.Clear();
             foreach (Type type in typeof(Main).Assembly.GetTypes())
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
