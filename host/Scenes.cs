@@ -116,19 +116,24 @@ namespace GameHost
             Label("RestorePurchasesButtonText", restore.gameObject).gameObject.tag = "DynamicFont";
             Press("OptionsScreenBackButton", screen, options.BackButton, false);
 
-            GameObject item = UI("LanguageItem", null, WheelItemWidth, 100);
-            item.Add<Text>();
-            item.Add<Button>();
-            item.Add<LanguageScrollable>();
-
             GameObject wheelObject = UI("LanguageSelectionWheel", screen);
             LanguageSelectionWheel wheel = wheelObject.Add<LanguageSelectionWheel>();
-            wheel.ScrollablePrefab = Runtime.MakePrefab(item);
+            wheel.ScrollablePrefab = WheelItem<Text, LanguageScrollable>("LanguageItem");
             wheel.languages = Languages;
             wheel.horizontal = true;
             UI("LanguageSelectionWheelBackgroundPanel", wheelObject, Screen.width, 150).Add<Image>();
             UI("TextCarousel", wheelObject);
             return Hidden(screen);
+        }
+
+        /// <summary>A wheel item prefab: its picture or label, a button and the script that forwards clicks to the wheel.</summary>
+        static GameObject WheelItem<TGraphic, TScrollable>(string name) where TGraphic : Component where TScrollable : Component
+        {
+            GameObject item = UI(name, null, WheelItemWidth, 100);
+            item.Add<TGraphic>();
+            item.Add<Button>();
+            item.Add<TScrollable>();
+            return Runtime.MakePrefab(item);
         }
 
         static Sprite[] Heads()
@@ -146,14 +151,9 @@ namespace GameHost
             CharacterSelectScreen select = screen.Add<CharacterSelectScreen>();
             Press("CharacterWheelBackButton", screen, select.BackButton, false);
 
-            GameObject item = UI("CharacterItem", null, WheelItemWidth, 200);
-            item.Add<Image>();
-            item.Add<Button>();
-            item.Add<CharacterScrollable>();
-
             GameObject wheelObject = UI("SelectionWheel", screen);
             CharacterSelectionWheel wheel = wheelObject.Add<CharacterSelectionWheel>();
-            wheel.ScrollablePrefab = Runtime.MakePrefab(item);
+            wheel.ScrollablePrefab = WheelItem<Image, CharacterScrollable>("CharacterItem");
             wheel.sprites = Heads();
             wheel.horizontal = true;
             wheel.alive = alive;
@@ -245,15 +245,10 @@ namespace GameHost
             coinAnim.Add<PlayCoinAnim>();
             screen.coinAnimPlay = Hidden(coinAnim);
 
-            GameObject item = UI("LevelItem", null, WheelItemWidth, 200);
-            item.Add<Image>();
-            item.Add<Button>();
-            item.Add<LevelScrollable>();
-
             GameObject wheelObject = UI("SelectionWheel", canvas);
             Group(wheelObject, true);
             LevelSelectionWheel wheel = wheelObject.Add<LevelSelectionWheel>();
-            wheel.ScrollablePrefab = Runtime.MakePrefab(item);
+            wheel.ScrollablePrefab = WheelItem<Image, LevelScrollable>("LevelItem");
             wheel.sprites = new Sprite[10];
             for (int i = 0; i < 10; i++) wheel.sprites[i] = Art("Level" + i);
             wheel.horizontal = true;

@@ -8,13 +8,6 @@ public class EndOfRunTests : Play
 {
     Main Main { get { return Get<Main>("Main"); } }
 
-    void PassFirstStage()
-    {
-        host.Hit("inmate", "startingPlatform");
-        host.Trigger("inmate", "StageChange");
-        host.Frames(40);
-    }
-
     void Fall()
     {
         Get<Transform>("inmate").position = new Vector3(0, -3, 0);

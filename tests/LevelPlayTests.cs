@@ -79,9 +79,7 @@ public class LevelPlayTests : Play
     public void GlassBreaksUnderThePlayerAndIsBackAfterAContinue()
     {
         PlayLevel("level1", ("CoinCount", 100));
-        host.Hit("inmate", "startingPlatform");
-        host.Trigger("inmate", "StageChange");
-        host.Frames(40);
+        PassFirstStage();
         GameObject glass = GameObject.Find("GlassPlatform");
         host.Hit("inmate", "GlassPlatform");
         Assert.False(glass.activeSelf);
@@ -99,9 +97,7 @@ public class LevelPlayTests : Play
     public void AStageChangeSpeedsUpAndAddsGravityAndJumpPower()
     {
         PlayLevel("level1");
-        host.Hit("inmate", "startingPlatform");
-        host.Trigger("inmate", "StageChange");
-        host.Frames(40);
+        PassFirstStage();
 
         Assert.Equal(new Vector2(-7, 0), Get<Levelbehaviour>("Level").Velocity);
         Assert.Equal(new Vector2(-7, 0), Get<Levelbehaviour>("Level").initialVelocity);

@@ -51,11 +51,8 @@ public class LevelScrollTests : Play
     public void AfterAContinueTheLevelStaysStillUntilThePlayerTaps()
     {
         PlayLevel("level1", ("CoinCount", 100));
-        host.Hit("inmate", "startingPlatform");
-        host.Trigger("inmate", "StageChange");
-        host.Frames(40);
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        PassFirstStage();
+        DieByEnemy();
         Assert.True(host.Click("ContinueButton"));
 
         host.Frames(10);

@@ -4,25 +4,23 @@ using Xunit;
 // Jobs 19 and 20: end-panel navigation, pause and the back key.
 public class NavigationTests : Play
 {
-    void Die()
+    void PlayAndDie()
     {
         host.Click("PlayPanel");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
     }
 
     [Fact]
     public void EveryFifthReplayInARowGoesThroughAnAd()
     {
         PlayLevel("level1");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         for (int death = 1; death <= 4; death++)
         {
             Assert.True(host.Click("ReplayButton"));
             Assert.Equal("level1", host.Scene);
             Assert.Equal(death, Pref("DeathsInARow"));
-            Die();
+            PlayAndDie();
         }
         host.Click("ReplayButton");
         Assert.Equal("AdScene", host.Scene);
@@ -36,8 +34,7 @@ public class NavigationTests : Play
     public void WithAdsRemovedReplayNeverShowsAnAd()
     {
         PlayLevel("level1", ("AdsRemoved", 1), ("DeathsInARow", 9));
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         host.Click("ReplayButton");
         Assert.Equal("level1", host.Scene);
         NoErrors();
@@ -47,15 +44,14 @@ public class NavigationTests : Play
     public void LevelSelectAndHomeGoThroughTheAdScene()
     {
         PlayLevel("level1");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         host.Click("LevelSelectButton");
         Assert.Equal("AdScene", host.Scene);
         host.Frames(1);
         Assert.Equal("LevelSelect", host.Scene);
 
         host.Load("level1");
-        Die();
+        PlayAndDie();
         host.Click("HomeButton");
         host.Frames(1);
         Assert.Equal("MainMenu", host.Scene);
@@ -67,8 +63,7 @@ public class NavigationTests : Play
     public void OptionsAndCharacterSelectOpenOverTheEndPanels()
     {
         PlayLevel("level1");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         host.Click("OptionsButton");
         Assert.Equal("Options", PlayerPrefs.GetString("CurrentScene"));
         Assert.True(host.Click("MuteButton"));

@@ -8,17 +8,11 @@ public class FreeGiftTests : Play
 {
     public FreeGiftTests() : base(3) { }
 
-    void Die()
-    {
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
-    }
-
     [Fact]
     public void AReadyGiftGivesTwentyToAHundredAndTwentyCoinsThenCountsDownAgain()
     {
         PlayLevel("level1", ("CoinCount", 150));
-        Die();
+        DieByEnemy();
         Assert.True(host.Click("FreeGiftButton"));
         int gift = int.Parse(Text("FreeGiftTextOne"));
         Assert.InRange(gift, 20, 120);
@@ -41,7 +35,7 @@ public class FreeGiftTests : Play
         PlayLevel("level1", ("CoinCount", 150), ("YearTimeLastFreeGift", now.Year), ("MonthTimeLastFreeGift", now.Month),
             ("DayTimeLastFreeGift", now.Day), ("HoursTimeLastFreeGift", now.Hour), ("MinutesTimeLastFreeGift", now.Minute),
             ("SecondsTimeLastFreeGift", now.Second), ("HoursWaitTimeFreeGift", 1));
-        Die();
+        DieByEnemy();
         Assert.Matches(@"^(0:59:5\d|1:00:00)$", Text("TimeText"));
         Assert.Equal("Free Gift in: ", Text("FreeGiftText"));
         Assert.False(host.Click("FreeGiftButton"));
@@ -57,8 +51,7 @@ public class EarnCoinsTests : Play
     public void AWatchedAdEarnsFiftyCoinsAndHidesTheOffer()
     {
         PlayLevel("level1", ("CoinCount", 10));
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         Assert.True(host.Click("EarnCoinsButton"));
         Assert.Equal(60, Pref("CoinCount"));
         Assert.False(Get<Image>("EarnCoins").enabled);
@@ -78,8 +71,7 @@ public class TrialTests : Play
     void DieAndReplay()
     {
         host.Click("PlayPanel");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         host.Click("ReplayButton");
     }
 
@@ -87,8 +79,7 @@ public class TrialTests : Play
     public void ATrialCharacterLastsThreeLivesThenTheOldOneComesBack()
     {
         PlayLevel("level1", ("Unlockedhead_4", 1), ("SelectedCharacter", 4));
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         int trial = int.Parse(Get<Image>("trialCharacterOne").sprite.name);
         Assert.True(host.Click("trialButtonOne"));
         Assert.Equal("LevelSelect", host.Scene);
@@ -102,8 +93,7 @@ public class TrialTests : Play
         Assert.Equal(trial, Pref("SelectedCharacter"));
         DieAndReplay();
         host.Click("PlayPanel");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         Assert.Equal(0, Pref("TrialLivesRemaining"));
         Assert.Equal(1f, Get<CanvasGroup>("TrialBuy").alpha);
         Assert.Equal("You are using a free trial of this character.\n" + Get<LoadTextCharacterDescriptions>("Canvas").CharacaterDescriptions[trial], Text("TrialBuyText"));
@@ -126,8 +116,7 @@ public class BuyCharacterTests : Play
         AndroidInAppPurchaseManager.instance.SetPrice("unlockable.character.1", "0.99");
         for (int i = 2; i <= 6; i++) AndroidInAppPurchaseManager.instance.SetPrice("unlockable.character." + i, "0.99");
         PlayLevel("level1");
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         string character = Get<Image>("BuyCharacterImage").sprite.name;
         Assert.NotEqual("0", character);
         Assert.Equal("0.99", Text("PriceText"));

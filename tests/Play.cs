@@ -30,6 +30,21 @@ public abstract class Play
         Assert.True(host.Click("PlayPanel"));
     }
 
+    /// <summary>A landing starts the scroll, and the first stage change is passed.</summary>
+    protected void PassFirstStage()
+    {
+        host.Hit("inmate", "startingPlatform");
+        host.Trigger("inmate", "StageChange");
+        host.Frames(40);
+    }
+
+    /// <summary>The inmate runs into the enemy's side, and the end of the run plays out.</summary>
+    protected void DieByEnemy()
+    {
+        host.Hit("inmate", "Enemy");
+        host.Frames(40);
+    }
+
     protected static void NoErrors()
     {
         Assert.True(Runtime.Errors.Count == 0, string.Join("\n", Runtime.Errors));

@@ -11,8 +11,7 @@ public class WinAPrizeCoinsTests : Play
     public void ClosingThePopUpAddsTheCoinsWonOnce()
     {
         PlayLevel("level1", ("CoinCount", 150));
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
 
         Assert.True(host.Click("WinAPrizeButton"));
         Assert.Equal(50, Pref("CoinCount"));
@@ -40,8 +39,7 @@ public class WinAPrizeCharacterTests : Play
     public void ACharacterDrawUnlocksItAndLowersTheOdds()
     {
         PlayLevel("level1", ("CoinCount", 150));
-        host.Hit("inmate", "Enemy");
-        host.Frames(40);
+        DieByEnemy();
         host.Click("WinAPrizeButton");
         Assert.Equal("", Text("PrizeText"));
         string won = Get<UnityEngine.UI.Image>("PrizeImage").sprite.name;
