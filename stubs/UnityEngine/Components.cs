@@ -41,7 +41,7 @@ namespace UnityEngine
             get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
         }
 
-        public float WorldPerPixel { get { return 2 * orthographicSize / Screen.height; } }
+        float WorldPerPixel { get { return 2 * orthographicSize / Screen.height; } }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
@@ -119,14 +119,13 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         protected virtual Vector2 Size { get { return new Vector2(1, 1); } }
         public Bounds bounds
         {
             get
             {
                 Vector2 s = Size;
-                return new Bounds(transform.position + (Vector3)offset, new Vector3(s.x * transform.localScale.x, s.y * transform.localScale.y, 0));
+                return new Bounds(transform.position, new Vector3(s.x * transform.localScale.x, s.y * transform.localScale.y, 0));
             }
         }
     }
@@ -155,9 +154,8 @@ namespace UnityEngine
         public bool isKinematic;
         public float gravityScale = 1;
         public float inertia;
-        public float mass = 1;
-        /// <summary>A force applied over one fixed step.</summary>
-        public void AddForce(Vector2 force) { velocity += force * (Time.fixedDeltaTime / mass); }
+        /// <summary>A force applied over one fixed step, to a body of mass 1.</summary>
+        public void AddForce(Vector2 force) { velocity += force * Time.fixedDeltaTime; }
     }
 
     public class HingeJoint2D : Behaviour

@@ -30,7 +30,6 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static Touch[] currentTouches = new Touch[0];
-        static bool mouseHeld, mouseDown, mouseUp;
 
         public static Vector3 mousePosition;
         public static Touch[] touches { get { return currentTouches.ToArray(); } }
@@ -38,9 +37,10 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+        /// <summary>The host has no mouse: no button is ever down.</summary>
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
 
         /// <summary>Host: presses or releases a key for the next frame.</summary>
         public static void SetKey(KeyCode key, bool pressed)
@@ -52,27 +52,16 @@ namespace UnityEngine
         /// <summary>Host: the touches of the next frame.</summary>
         public static void SetTouches(params Touch[] frameTouches) { currentTouches = frameTouches; }
 
-        /// <summary>Host: presses or releases the left mouse button at a screen point for the next frame.</summary>
-        public static void SetMouse(Vector3 position, bool pressed)
-        {
-            mousePosition = position;
-            if (pressed && !mouseHeld) mouseDown = true;
-            if (!pressed && mouseHeld) mouseUp = true;
-            mouseHeld = pressed;
-        }
-
         internal static void EndFrame()
         {
             down.Clear();
             up.Clear();
-            mouseDown = mouseUp = false;
         }
 
         internal static void Clear()
         {
             held.Clear();
             EndFrame();
-            mouseHeld = false;
             currentTouches = new Touch[0];
         }
     }
@@ -148,7 +137,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
 
         /// <summary>Every key with its value, sorted by key.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All() { return values.OrderBy(p => p.Key, StringComparer.Ordinal).ToList(); }
