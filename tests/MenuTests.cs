@@ -31,7 +31,7 @@ public class MenuTests : Play
         host.Frames(1);
         Assert.Equal("MainMenu", host.Scene);
         foreach (string manager in new[] { "AudioManager", "AdManager", "IAPManager", "HardwareBackButton" })
-            Assert.Single(Object.FindObjectsOfType<Transform>().Where(t => t.name == manager));
+            Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == manager);
         NoErrors();
     }
 
