@@ -164,9 +164,10 @@ namespace GameHost
                     if (!met) Runtime.RunFrame();
                     break;
                 case "show":
+                    // The screen as it is drawn at the end of the step's frame.
+                    Runtime.RunFrame();
                     Console.WriteLine("-- on screen in " + Scene + ":");
                     foreach (string line in Show()) Console.WriteLine("   " + line);
-                    Runtime.RunFrame();
                     break;
                 default: throw new ArgumentException("unknown step '" + step + "'");
             }
