@@ -71,7 +71,14 @@ namespace GameHost
                 return false;
             }
             Console.WriteLine("press " + name);
-            button.onClick.Invoke();
+            try
+            {
+                button.onClick.Invoke();
+            }
+            catch (Exception e)
+            {
+                Runtime.Report(name + " click", e);
+            }
             Runtime.RunFrame();
             return true;
         }

@@ -39,9 +39,9 @@ namespace GameHost
                 {
                     host.Step(step);
                 }
-                catch (ArgumentException e)
+                catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
                 {
-                    Console.Error.WriteLine(e.Message);
+                    Console.Error.WriteLine("bad step '" + step + "': " + e.Message);
                     return 2;
                 }
             }
