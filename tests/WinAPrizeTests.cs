@@ -51,4 +51,17 @@ public class WinAPrizeCharacterTests : Play
         Assert.Equal(50, Pref("CoinCount"));
         NoErrors();
     }
+
+    [Fact]
+    public void AfterACharacterWasWonTheSameDrawGivesTwentyFiveCoins()
+    {
+        PlayLevel("level1", ("CoinCount", 150), ("HasWonCharacter", 1));
+        DieByEnemy();
+        host.Click("WinAPrizeButton");
+        Assert.Equal(13, Pref("PrizeWon"));
+        Assert.Equal("25", Text("PrizeText"));
+        host.Click("WinAPrizeCloseButton");
+        Assert.Equal(75, Pref("CoinCount"));
+        NoErrors();
+    }
 }
