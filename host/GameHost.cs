@@ -46,9 +46,11 @@ namespace GameHost
             return this;
         }
 
-        /// <summary>Saved on the device: an int, a float, or else a string.</summary>
-        public static void SetPref(string key, string value)
+        /// <summary>Saved on the device from "Key=Value": an int, a float, or else a string.</summary>
+        public static void SetPref(string keyAndValue)
         {
+            string[] pair = keyAndValue.Split(new[] { '=' }, 2);
+            string key = pair[0], value = pair.Length > 1 ? pair[1] : "";
             if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) PlayerPrefs.SetInt(key, i);
             else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) PlayerPrefs.SetFloat(key, f);
             else PlayerPrefs.SetString(key, value);
@@ -153,8 +155,7 @@ namespace GameHost
             {
                 case "frames": Frames(int.Parse(argument)); break;
                 case "pref":
-                    string[] pair = argument.Split(new[] { '=' }, 2);
-                    SetPref(pair[0], pair.Length > 1 ? pair[1] : "");
+                    SetPref(argument);
                     Runtime.RunFrame();
                     break;
                 case "click": if (!Click(argument)) Runtime.RunFrame(); break;

@@ -27,8 +27,7 @@ namespace GameHost
             // Leading pref steps are what the device had saved before the game started.
             while (steps.Count > 0 && steps[0].StartsWith("pref:"))
             {
-                string[] pair = steps[0].Substring(5).Split(new[] { '=' }, 2);
-                Host.SetPref(pair[0], pair.Length > 1 ? pair[1] : "");
+                Host.SetPref(steps[0].Substring("pref:".Length));
                 steps.RemoveAt(0);
             }
             host.Start(scene);
