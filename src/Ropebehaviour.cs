@@ -43,16 +43,16 @@ public class Ropebehaviour : MonoBehaviour {
 
         distance = GetDistance(StartPoint.transform.position, EndPoint.transform.position);
         // Links overlap by 10%, so each covers 0.9 of a width; e.g. distance 4.5 with width 1
-        // gives 5 links.
-        numberOfLinks = (int)(distance / (linkWidth * 0.9));
+        // gives 5 links. The count is kept between 2, which the joints need, and the pool's size.
+        numberOfLinks = Mathf.Clamp((int)(distance / (linkWidth * 0.9)), 2, MaxLinks);
         
         direction = GetDirection(StartPoint.transform.position, EndPoint.transform.position, distance);
 
         for (int i = 0; i < numberOfLinks; i++)
         {
-            // direction is a unit vector here, so the links are spread over one world unit, not
-            // over the full distance.
-            positions.Add((Vector2)StartPoint.GetComponent<Transform>().position + direction / numberOfLinks * i);
+            // direction is a unit vector, so it is scaled by the distance to spread the links over
+            // the full rope.
+            positions.Add((Vector2)StartPoint.GetComponent<Transform>().position + direction * distance / numberOfLinks * i);
         }
         
         // Links must be active and placed before joints are attached.
@@ -104,8 +104,7 @@ public class Ropebehaviour : MonoBehaviour {
           // a final link to tie it all together
           links[numberOfLinks-1].name = "LastLink";
         links[numberOfLinks - 1].GetComponent<Transform>().position = EndPoint.GetComponent<Transform>().position;
-        // The last link hangs from the one before it, so at least two links are needed; zero or
-        // one link indexes out of range.
+        // The last link hangs from the one before it, so at least two links are needed.
         AttachLink(numberOfLinks-1, links[numberOfLinks-2]);
           
           EndPoint.GetComponent<HingeJoint2D>();
@@ -154,7 +153,7 @@ public class Ropebehaviour : MonoBehaviour {
 	        }
 
 	        distance = GetDistance(StartPoint.transform.position, EndPoint.transform.position);
-	        int newNumberOfLinks = (int)(distance / (linkWidth * 0.9));
+	        int newNumberOfLinks = Mathf.Clamp((int)(distance / (linkWidth * 0.9)), 2, MaxLinks);
 	        // Changes by at most one link per frame, so a sudden jump in distance takes several
 	        // frames to catch up.
 	        if (newNumberOfLinks > numberOfLinks)
@@ -171,7 +170,7 @@ public class Ropebehaviour : MonoBehaviour {
     void AddLink()
     {
 
-        // Adding past MaxLinks indexes out of range; the pool is never grown.
+        // Update never asks for more than MaxLinks; the pool is never grown.
         numberOfLinks++;
         links[numberOfLinks - 2].name = "Link " + (numberOfLinks - 2);
         links[numberOfLinks - 1].name = "LastLink";
@@ -194,8 +193,8 @@ public class Ropebehaviour : MonoBehaviour {
         links[numberOfLinks-1].SetActive(false);
         numberOfLinks--;
         EndPoint.GetComponent<HingeJoint2D>();
-        // After the decrement the end point re-attaches to the link two before the new count.
-        EndPoint.GetComponent<HingeJoint2D>().connectedBody = links[numberOfLinks-2].GetComponent<Rigidbody2D>();
+        // After the decrement the end point re-attaches to the new last link.
+        EndPoint.GetComponent<HingeJoint2D>().connectedBody = links[numberOfLinks-1].GetComponent<Rigidbody2D>();
         EndPoint.GetComponent<HingeJoint2D>().connectedAnchor = new Vector2(links[0].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2, 0f);
         EndPoint.GetComponent<HingeJoint2D>().anchor = new Vector2(-links[0].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2, 0f);
         links[numberOfLinks - 1].name = "LastLink";

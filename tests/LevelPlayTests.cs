@@ -153,12 +153,25 @@ public class LevelPlayTests : Play
         int Links() { return rope.Cast<Transform>().Count(t => t.gameObject.activeSelf); }
         Assert.Equal(7, Links());
         Assert.NotNull(GameObject.Find("LastLink"));
+        Assert.Equal(80 + 2 * 5 / 7f, GameObject.Find("Link 5").transform.position.x, 3);
 
-        Get<Transform>("RopeEnd").position += new Vector3(2, 0, 0);
+        Transform end = Get<Transform>("RopeEnd");
+        end.position += new Vector3(2, 0, 0);
         host.Frames(5);
         Assert.Equal(10, Links());
         float angle = Mathf.Atan2(-2.5f, 4) * Mathf.Rad2Deg + 360;
         Assert.Equal(angle, rope.GetChild(0).eulerAngles.z, 2);
+
+        // Closer ends drop links down to the two the joints need, the end point holding the last.
+        end.position = new Vector3(80.2f, 4, 0);
+        host.Frames(10);
+        Assert.Equal(2, Links());
+        Assert.Same(Get<Rigidbody2D>("LastLink"), Get<HingeJoint2D>("RopeEnd").connectedBody);
+
+        // Far ends add links up to the pool's size.
+        end.position = new Vector3(100, 4, 0);
+        host.Frames(30);
+        Assert.Equal(30, Links());
         NoErrors();
     }
 
