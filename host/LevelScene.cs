@@ -276,7 +276,7 @@ namespace GameHost
             missileBehaviour.missileFlame = Hidden(Node("MissileFlame", missile));
             missileBehaviour.warningImage = Node("MissileWarning", objects);
             missileBehaviour.warningImage.Add<SpriteRenderer>().enabled = false;
-            Trigger("MissileTrigger", objects, 50, 1).Add<MissileTrigger>().parentMissile = missile;
+            Trigger("MissileTrigger", objects, 50, 1).Add<MissileTrigger>().parentMissile = Hidden(missile);
 
             GameObject fire = Node("HelicopterFire");
             fire.Add<CircleCollider2D>().isTrigger = true;

@@ -32,7 +32,7 @@ public class MissileBehaviour : MonoBehaviour
 	}
 
 	// Use this for initialization
-	void Start ()
+	void Awake ()
 	{
 		thisTransform = transform;
 		thisSpriteRenderer = transform.GetComponent<SpriteRenderer> ();
@@ -75,8 +75,8 @@ public class MissileBehaviour : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called by MissileTrigger; Start must already have run, or the cached renderer and collider
-	/// are still null.
+	/// Called by MissileTrigger once it has activated the missile, which runs Awake and caches the
+	/// renderer and collider.
 	/// </summary>
 	public void LaunchMissile ()
 	{

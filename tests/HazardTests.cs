@@ -50,6 +50,7 @@ public class HazardTests : Play
     public void ALaunchedMissileEndsTheRun()
     {
         PlayLevel("level1");
+        Assert.Null(GameObject.Find("Missile"));
         host.Trigger("inmate", "MissileTrigger");
         Assert.Equal("LaunchedMissile", GameObject.Find("Missile").tag);
         Assert.True(Get<SpriteRenderer>("Missile").enabled);
