@@ -222,6 +222,9 @@ public class CharacterSelectionWheel : MonoBehaviour {
 				// A held finger makes displacement zero, so velocity drops to zero and stops the
 				// slide.
 				if (RectTransformUtility.RectangleContainsScreenPoint(backgroundPanel.GetComponent<RectTransform>(), touch.position)) {
+					firstTouch = lastTouch;
+					firstTouchTime = lastTouchTime;
+					
 					lastTouch = touch.position;
 					lastTouchTime = System.DateTime.Now;
 					
@@ -261,9 +264,8 @@ public class CharacterSelectionWheel : MonoBehaviour {
 		Vector2 displacement = GetDisplacement ();
 		TimeSpan interval = GetTimeInterval ();
 		
-		// Two samples in the same tick give a zero interval, which makes the velocity infinite or
-		// NaN.
-		touchVelocity = displacement / (float)interval.TotalSeconds;
+		// Two samples in the same tick give a zero interval, and then no velocity.
+		touchVelocity = interval.Ticks > 0 ? displacement / (float)interval.TotalSeconds : new Vector2 (0, 0);
 		
 		if (horizontal && vertical) {
 			// Velocity is stored as a per-frame step using the current frame time.
@@ -496,9 +498,8 @@ public class CharacterSelectionWheel : MonoBehaviour {
 		transform.GetComponentInParent<CanvasGroup>().alpha = 1;
 		transform.GetComponentInParent<CanvasGroup>().interactable = true;
 		transform.GetComponentInParent<CanvasGroup>().blocksRaycasts = true;
-		// Clears touchVelocity only; the carousel's movement uses currentVelocity, which is left
-		// as it is.
-		touchVelocity = new Vector2 (0, 0);
+		// Clears currentVelocity, which moves the carousel, so a stale flick does not carry over.
+		currentVelocity = new Vector2 (0, 0);
 		alive = true;
 	}
 	
@@ -506,7 +507,7 @@ public class CharacterSelectionWheel : MonoBehaviour {
 		transform.GetComponentInParent<CanvasGroup>().alpha = 0;
 		transform.GetComponentInParent<CanvasGroup>().interactable = false;
 		transform.GetComponentInParent<CanvasGroup>().blocksRaycasts = false;
-		touchVelocity = new Vector2 (0, 0);
+		currentVelocity = new Vector2 (0, 0);
 		alive = false;
 	}
 }

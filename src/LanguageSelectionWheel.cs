@@ -20,8 +20,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 	private GameObject selectedScrollable;
 
 	/// <summary>
-	/// Index into scrollables and the language order; only the horizontal branch of
-	/// CalculateSelected updates it.
+	/// Index into scrollables and the language order; CalculateSelected updates it.
 	/// </summary>
 	private int selectedScrollabelIndex;
 
@@ -277,8 +276,8 @@ public class LanguageSelectionWheel : MonoBehaviour {
 	{
 		Vector2 displacement = GetDisplacement();
 		TimeSpan timeInterval = GetTimeInterval();
-		// Zero elapsed time between two samples gives an infinite or NaN velocity.
-		touchVelocity = displacement / (float)timeInterval.TotalSeconds;
+		// Zero elapsed time between two samples gives no velocity.
+		touchVelocity = timeInterval.Ticks > 0 ? displacement / (float)timeInterval.TotalSeconds : new Vector2(0f, 0f);
 		if (horizontal && vertical)
 		{
 			// Multiplying by deltaTime turns the swipe speed into a per-frame step that
@@ -412,6 +411,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 		{
 			if (scrollables[j].GetComponent<RectTransform>().localPosition.y > lowerBound.y && scrollables[j].GetComponent<RectTransform>().localPosition.y < upperBound.y)
 			{
+				selectedScrollabelIndex = j;
 				selectedScrollable = scrollables[j];
 				MoveInHierarchy(selectedScrollable, scrollables.Count);
 				RectTransform selectedTransform = selectedScrollable.GetComponent<RectTransform>();
@@ -594,7 +594,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 		transform.GetComponentInParent<CanvasGroup>().alpha = 1f;
 		transform.GetComponentInParent<CanvasGroup>().interactable = true;
 		transform.GetComponentInParent<CanvasGroup>().blocksRaycasts = true;
-		touchVelocity = new Vector2(0f, 0f);
+		currentVelocity = new Vector2(0f, 0f);
 		alive = true;
 	}
 
@@ -603,7 +603,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 		transform.GetComponentInParent<CanvasGroup>().alpha = 0f;
 		transform.GetComponentInParent<CanvasGroup>().interactable = false;
 		transform.GetComponentInParent<CanvasGroup>().blocksRaycasts = false;
-		touchVelocity = new Vector2(0f, 0f);
+		currentVelocity = new Vector2(0f, 0f);
 		alive = false;
 	}
 }

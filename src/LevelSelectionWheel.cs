@@ -236,6 +236,8 @@ public class LevelSelectionWheel : MonoBehaviour
 			else if (touch.phase == TouchPhase.Stationary) 
 			{
 				if (RectTransformUtility.RectangleContainsScreenPoint (backgroundPanel.GetComponent<RectTransform> (), touch.position)) {
+					firstTouch = lastTouch;
+					firstTouchTime = lastTouchTime;
 					lastTouch = touch.position;
 					lastTouchTime = System.DateTime.Now;
 					CalculateVelocity ();
@@ -279,9 +281,8 @@ public class LevelSelectionWheel : MonoBehaviour
 	{
 		Vector2 displacement = GetDisplacement ();
 		System.TimeSpan timeInterval = GetTimeInterval ();
-		// If both samples share a timestamp, TotalSeconds is 0 and the division gives infinity or
-		// NaN.
-		touchVelocity = displacement / (float) timeInterval.TotalSeconds;
+		// If both samples share a timestamp, there is no velocity.
+		touchVelocity = timeInterval.Ticks > 0 ? displacement / (float) timeInterval.TotalSeconds : new Vector2 (0, 0);
 
 		if (horizontal && vertical) {
 			// Multiplying by Time.deltaTime turns speed per second into movement for this frame.
@@ -526,9 +527,8 @@ public class LevelSelectionWheel : MonoBehaviour
 		transform.GetComponentInParent<CanvasGroup> ().alpha = 1;
 		transform.GetComponentInParent<CanvasGroup> ().interactable = true;
 		transform.GetComponentInParent<CanvasGroup> ().blocksRaycasts = true;
-		// Only the raw touch velocity is cleared; currentVelocity, which moves the carousel, is
-		// left as it was.
-		touchVelocity = new Vector2 (0, 0);
+		// currentVelocity, which moves the carousel, is cleared so a stale flick does not carry over.
+		currentVelocity = new Vector2 (0, 0);
 		alive = true;
 	}
 
@@ -539,7 +539,7 @@ public class LevelSelectionWheel : MonoBehaviour
 		transform.GetComponentInParent<CanvasGroup> ().alpha = 0;
 		transform.GetComponentInParent<CanvasGroup> ().interactable = false;
 		transform.GetComponentInParent<CanvasGroup> ().blocksRaycasts = false;
-		touchVelocity = new Vector2 (0, 0);
+		currentVelocity = new Vector2 (0, 0);
 		alive = false;
 	}
 

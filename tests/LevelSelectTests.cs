@@ -34,6 +34,16 @@ public class LevelSelectTests : Play
     }
 
     [Fact]
+    public void AFingerHeldStillAfterASwipeStopsTheWheel()
+    {
+        StartAt(4);
+        var (stopped, held) = SwipeThenHold(-40);
+        Assert.InRange(stopped, -900f, -800.01f);
+        Assert.Equal(stopped, held);
+        NoErrors();
+    }
+
+    [Fact]
     public void LevelZeroOpensTheTutorial()
     {
         StartAt(0);

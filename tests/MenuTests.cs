@@ -91,6 +91,24 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void AnUpAndDownLanguageWheelSavesTheLanguageShown()
+    {
+        host.Start("MainMenu");
+        Transform options = Get<MainMenu>("MainMenu").optionsScreen.transform;
+        LanguageSelectionWheel wheel = options.Cast<Transform>().Single(t => t.name == "LanguageSelectionWheel").GetComponent<LanguageSelectionWheel>();
+        wheel.horizontal = false;
+        wheel.vertical = true;
+        host.Click("OptionsButton");
+        Get<Transform>("TextCarousel").position = new Vector3(0, -100, 0);
+        host.Frames(1);
+
+        Assert.True(host.Click("German"));
+        Assert.Equal("German", PlayerPrefs.GetString("SelectedLanguageString"));
+        Assert.Equal(1, Pref("SelectedLanguage"));
+        NoErrors();
+    }
+
+    [Fact]
     public void TheCharacterWheelNamesTheCentredItemAndChoosingAnOwnedOneGoesToLevelSelect()
     {
         PlayerPrefs.SetFloat("CharacterSelectPosX", -3 * Scenes.WheelItemWidth);
@@ -109,6 +127,18 @@ public class MenuTests : Play
 
         Assert.Equal(3, Pref("SelectedCharacter"));
         Assert.Equal("LevelSelect", host.Scene);
+        NoErrors();
+    }
+
+    [Fact]
+    public void AFingerHeldStillAfterASwipeStopsTheCharacterWheel()
+    {
+        PlayerPrefs.SetFloat("CharacterSelectPosX", -2 * Scenes.WheelItemWidth);
+        host.Start("MainMenu");
+        host.Click("CharacterButton");
+        var (stopped, held) = SwipeThenHold(40);
+        Assert.InRange(stopped, -399.99f, -300f);
+        Assert.Equal(stopped, held);
         NoErrors();
     }
 

@@ -45,6 +45,23 @@ public abstract class Play
         host.Frames(40);
     }
 
+    /// <summary>A finger lands on the wheel, moves by dx a moment later, then is held still for a few frames; gives where the carousel was when the finger stopped and where it is after the hold.</summary>
+    protected (float stopped, float held) SwipeThenHold(float dx)
+    {
+        Transform carousel = GameObject.Find("Carousel").transform;
+        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Began });
+        host.Frames(1);
+        System.Threading.Thread.Sleep(50);
+        Input.SetTouches(new Touch { position = new Vector2(dx, 0), phase = TouchPhase.Moved });
+        host.Frames(1);
+        Input.SetTouches(new Touch { position = new Vector2(dx, 0), phase = TouchPhase.Stationary });
+        host.Frames(1);
+        float stopped = carousel.position.x;
+        host.Frames(5);
+        Input.SetTouches();
+        return (stopped, carousel.position.x);
+    }
+
     protected static void NoErrors()
     {
         Assert.True(Runtime.Errors.Count == 0, string.Join("\n", Runtime.Errors));
