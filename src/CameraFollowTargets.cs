@@ -29,10 +29,9 @@ public class CameraFollowTargets : MonoBehaviour
 			break;
 		case Main.GameState.during:
 			positions = new List<Vector2> ();
-			averagePos = new Vector2 (7, 0);
+			averagePos = new Vector2 (0, 0);
 
-			// Each target's position is added into averagePos, which starts at (7, 0) rather than
-			// zero.
+			// Each target's position is added into averagePos.
 			for (int i = 0; i < targets.Length; i++) {
 				positions.Add (targets [i].transform.position);
 			}
@@ -49,13 +48,13 @@ public class CameraFollowTargets : MonoBehaviour
 			if (followOnXAxis) {
 				// The camera snaps straight to the average, without easing, once the gap passes
 				// allowedXDistance.
-				if (Mathf.Abs (averagePos.x - Mathf.Abs (transform.position.x)) > allowedXDistance) {
+				if (Mathf.Abs (averagePos.x - transform.position.x) > allowedXDistance) {
 					newPosition.x = averagePos.x;
 				}
 			}
 
 			if (followOnYAxis) {
-				if (Mathf.Abs (averagePos.y - Mathf.Abs (transform.position.y)) > allowedYDistance) {
+				if (Mathf.Abs (averagePos.y - transform.position.y) > allowedYDistance) {
 					newPosition.y = averagePos.y;
 				}
 			}

@@ -30,6 +30,11 @@ public class CameraShake : MonoBehaviour {
 			// Decay is per frame, not per second: 0.05 intensity with 0.02 decay lasts three
 			// frames at any frame rate.
 			shakeIntensity -= shakeDecay;
+			// The last frame of the shake puts the transform back where the shake found it.
+			if (shakeIntensity <= 0) {
+				thisTransform.position = originPosition;
+				thisTransform.rotation = originRotation;
+			}
 		}
 	}
 

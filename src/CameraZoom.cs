@@ -70,9 +70,11 @@ public class CameraZoom : MonoBehaviour {
     }
     public void EndChase()
     {
-        // Resets to the normal distance even when other chases are still running; later zoom
-        // requests during them can only widen it.
-        targetDistance = -15;
+        // Back to the normal distance only when the last running chase ends.
+        if (playerBeingChased <= 1)
+        {
+            targetDistance = -15;
+        }
         playerBeingChased--;
        
     }

@@ -20,21 +20,21 @@ public class FollowCameraRotation : MonoBehaviour {
 		if(followXRotation)
 		{
 			var temp = new Quaternion ();
-			temp = new Quaternion(Camera.main.transform.rotation.x,thisTransform.rotation.y, thisTransform.rotation.z, thisTransform.rotation.w);
+			temp = Quaternion.Euler(Camera.main.transform.eulerAngles.x, thisTransform.eulerAngles.y, thisTransform.eulerAngles.z);
 			thisTransform.rotation = temp;
 		}
 		
 		if(followYRotation)
 		{
 			var temp = new Quaternion ();
-			temp = new Quaternion(thisTransform.rotation.x, Camera.main.transform.rotation.y, thisTransform.rotation.z, thisTransform.rotation.w);
+			temp = Quaternion.Euler(thisTransform.eulerAngles.x, Camera.main.transform.eulerAngles.y, thisTransform.eulerAngles.z);
 			thisTransform.rotation = temp;
 		}
 		
 		if(followZRotation)
 		{
 			var temp = new Quaternion ();
-			temp = new Quaternion(thisTransform.rotation.x, thisTransform.rotation.y, Camera.main.transform.rotation.z, thisTransform.rotation.w);
+			temp = Quaternion.Euler(thisTransform.eulerAngles.x, thisTransform.eulerAngles.y, Camera.main.transform.eulerAngles.z);
 			thisTransform.rotation = temp;
 		}
 	}

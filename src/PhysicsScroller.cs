@@ -79,7 +79,7 @@ public class PhysicsScroller : MonoBehaviour
                     if (firstChild != null)
                     {
                         //Move the first item to the back of the list
-                        if (firstChild.position.x + ((firstChild.GetComponent<SpriteRenderer>().bounds.max - firstChild.GetComponent<SpriteRenderer>().bounds.min).x / 2) < Camera.main.transform.position.x-Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x)
+                        if (firstChild.position.x + ((firstChild.GetComponent<SpriteRenderer>().bounds.max - firstChild.GetComponent<SpriteRenderer>().bounds.min).x / 2) < Camera.main.ScreenToWorldPoint(new Vector3(0,0,0)).x)
                         {
                             if (!firstChild.GetComponent<Renderer>().IsVisibleFrom(Camera.main))
                             {

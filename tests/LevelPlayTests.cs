@@ -135,6 +135,24 @@ public class LevelPlayTests : Play
     }
 
     [Fact]
+    public void TheCameraMovesToThePlayersAveragePositionOnlyPastTheAllowedDistance()
+    {
+        PlayLevel("level1");
+        CameraFollowTargets follow = Get<CameraFollowTargets>("Main Camera");
+        follow.followOnXAxis = true;
+        follow.allowedXDistance = 1;
+        Transform camera = Get<Transform>("Main Camera");
+        camera.position = new Vector3(2, 0, -15);
+        host.Frames(1);
+        Assert.Equal((0 - 1.5f) / 2, camera.position.x, 3);
+
+        Get<Transform>("inmate").position += new Vector3(-1, 0, 0);
+        host.Frames(1);
+        Assert.Equal((0 - 1.5f) / 2, camera.position.x, 3);
+        NoErrors();
+    }
+
+    [Fact]
     public void TheBackgroundRecyclesItsLeftmostPartAndFollowsTheStage()
     {
         PlayLevel("level1");
