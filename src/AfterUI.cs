@@ -1347,6 +1347,9 @@ public class AfterUI : MonoBehaviour
 		GameObject.Find ("Panel").GetComponent<Image> ().enabled = false;
 		PlayerPrefs.SetInt ("WatchingVideoAd", 0);
 		
+		// The timer, set to 60 while the ad played, is reset for the next continue offer in this run.
+		timer = 5.0f;
+		
 		SetUpContinue (false);
 		displayContinuePanel = false;
 		

@@ -150,7 +150,7 @@ public class LoadTextAbout : MonoBehaviour {
             case "Arabic":
                 aboutText = "ﺎﻬﺗﺍﺬﻟﻭ ﺀﻼﻤﻌﻠﻟ ﻯﻮﺘﺤﻤﻟﺍ ﺩﺍﺪﻋﺈﺑ ﻡﻮﻘﺗ ،ﻥﺪﻨﻟ ﺎﻫﺮﻘﻣ ،ﻲﻤﻗﺮﻟﺍ ﻉﺍﺪﺑﻺﻟ ﻞﻘﺘﺴﻣ ﺔﻟﺎﻛﻭ Tidewell Studio";
                 facebookText = "ﺎﻨﻘﻳﺪﺻ ﻦﻛ";
-                twitterText = "ﻛﻦ ﺻﺪﻳﻘﻨﺎ";
+                twitterText = "ﺎﻨﻌﺑﺎﺗ";
                 emailText = "ًﺎﻴﻧﻭﺮﺘﻜﻟﻹﺍ ًﺍﺪﻳﺮﺑ ﺎﻨﻴﻟﺇ ﻞﺳﺭﺃ";
                 websiteText = "ﺖﻧﺮﺘﻧﻹﺍ ﻰﻠﻋ ﺎﻨﻌﻗﻮﻣ ﺭﺯ";
                 smallPrint = "©2015 Tidewell Studio Ltd. \tﺔﻇﻮﻔﺤﻣ ﻕﻮﻘﺤﻟﺍ ﻊﻴﻤﺟ.\ninfo@tidewell.example\t- \twww.tidewell.example";

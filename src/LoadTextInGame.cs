@@ -203,7 +203,7 @@ public class LoadTextInGame : MonoBehaviour {
                 freeGift = "無料のギフト";
                 earn = "稼ぐ";
                 winAPrize = "賞を獲得する";
-                removeAds = "Remover publicidad";
+                removeAds = "広告を表示しない";
                 continueText = "実行を続けますか？";
                 winTextNothing = "おめでとう！あなたの勝ち！";
                 winTextUnlock = "おめでとう！次のレベルのアンロックに成功！";

@@ -98,7 +98,7 @@ public class LoadTextInstructionsScreen : MonoBehaviour {
                 PlayerPrefs.SetString("SelectedFont", "Chinese Rocks");
                 break;
             case "German":
-                PlayerPrefs.SetString("SelectedFont", "Chinese Rocks");
+                PlayerPrefs.SetString("SelectedFont", "OpenSans-Bold");
                 break;
             case "Polish":
                 PlayerPrefs.SetString("SelectedFont", "OpenSans-Bold");
