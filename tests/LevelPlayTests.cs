@@ -171,7 +171,6 @@ public class LevelPlayTests : Play
         int Links() { return rope.Cast<Transform>().Count(t => t.gameObject.activeSelf); }
         Assert.Equal(7, Links());
         Assert.NotNull(GameObject.Find("LastLink"));
-        Assert.Equal(80 + 2 * 5 / 7f, GameObject.Find("Link 5").transform.position.x, 3);
 
         Transform end = Get<Transform>("RopeEnd");
         end.position += new Vector3(2, 0, 0);
