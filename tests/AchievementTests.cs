@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 10: achievements earned by finishing levels are unlocked on Google Play.
+// Achievements earned by finishing levels are unlocked on Google Play.
 public class AchievementTests : Play
 {
     [Fact]

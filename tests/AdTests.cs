@@ -2,7 +2,7 @@ using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 and 9: ads between screens, and coins for a watched ad at level select.
+// Ads between screens, and coins for a watched ad at level select.
 public class AdTests : Play
 {
     [Fact]

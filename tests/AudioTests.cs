@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 23: music per scene, effects rotating over their players, character sounds.
+// Music per scene, effects rotating over their players, character sounds.
 public class AudioTests : Play
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 16 and 17: finishing a level; death and continue.
+// Finishing a level; death and continue.
 public class EndOfRunTests : Play
 {
     Main Main { get { return Get<Main>("Main"); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 14: hazards.
+// Hazards.
 public class HazardTests : Play
 {
     Main Main { get { return Get<Main>("Main"); } }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 12, 13, 15 and 24: playing a level, pick-ups, platforms and stages, scenery.
+// Playing a level, pick-ups, platforms and stages, scenery.
 public class LevelPlayTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12, 15 and 17: the CollisionManager starts and stops the scroll from platform contacts.
+// The CollisionManager starts and stops the scroll from platform contacts.
 public class LevelScrollTests : Play
 {
     Levelbehaviour Level { get { return Get<Levelbehaviour>("Level"); } }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 8: the level wheel.
+// The level wheel.
 public class LevelSelectTests : Play
 {
     void StartAt(int level)

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 2, 4, 5, 7, 21 and 22: the main menu and its screens.
+// The main menu and its screens.
 public class MenuTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 19 and 20: end-panel navigation, pause and the back key.
+// End-panel navigation, pause and the back key.
 public class NavigationTests : Play
 {
     void PlayAndDie()

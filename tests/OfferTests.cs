@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 18: the end-panel offers. Each seed below is one whose first death draws that offer.
+// The end-panel offers. Each seed below is one whose first death draws that offer.
 public class FreeGiftTests : Play
 {
     public FreeGiftTests() : base(3) { }

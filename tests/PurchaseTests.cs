@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 6: the store connects and lists prices; purchases answer unpaid; restore unlocks only what is owned.
+// The store connects and lists prices; purchases answer unpaid; restore unlocks only what is owned.
 public class PurchaseTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: the tutorial counts landings down and lets the player go on after five.
+// The tutorial counts landings down and lets the player go on after five.
 public class TutorialTests : Play
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 18, win a prize: 100 coins buy a draw; closing the pop-up grants what it showed, once.
+// Win a prize: 100 coins buy a draw; closing the pop-up grants what it showed, once.
 public class WinAPrizeCoinsTests : Play
 {
     // Seed 3 offers the prize crate after the first death, and the draw (64) is worth 50 coins.
