@@ -166,7 +166,7 @@ public class CharacterSelectionWheel : MonoBehaviour {
 
 	void DisplayImages() {
 		for (int i  = 0; i < sprites.Length; i++) {
-			GameObject currentScrollable = (GameObject) Instantiate (ScrollablePrefab);
+			GameObject currentScrollable = Instantiate (ScrollablePrefab);
 			currentScrollable.GetComponent<Image>().sprite = sprites[i];
 			// Items are named by index, matching their order in scrollables.
 			currentScrollable.name = "" + i;

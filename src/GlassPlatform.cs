@@ -39,7 +39,7 @@ public class GlassPlatform : MonoBehaviour {
 		
 		coll.transform.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, 300f));
 		
-		brokenPlatform = (GameObject)Instantiate(brokenPlatformPrefab);
+		brokenPlatform = Instantiate(brokenPlatformPrefab);
 		brokenPlatform.transform.position = transform.position;
 		brokenPlatform.transform.parent = GameObject.Find("Platforms").transform;
 		
@@ -60,7 +60,7 @@ public class GlassPlatform : MonoBehaviour {
 		{
 			GameObject.Find("AudioManager").GetComponent<AudioManager>().PlayBreakGlassSound();
 			
-			brokenPlatform = (GameObject)Instantiate(brokenPlatformPrefab);
+			brokenPlatform = Instantiate(brokenPlatformPrefab);
 			brokenPlatform.transform.position = transform.position;
 			brokenPlatform.transform.parent = GameObject.Find("Platforms").transform;
 		

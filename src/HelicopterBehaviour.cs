@@ -150,7 +150,7 @@ public class HelicopterBehaviour : MonoBehaviour {
 	{	
 		Camera.main.GetComponent<CameraShake>().Shake(0.05f,0.02f);
 		
-		var bomb = (GameObject)Instantiate(helicopterBombPrefab);
+		var bomb = Instantiate(helicopterBombPrefab);
 		bomb.GetComponent<HelicopterBombBehaviour>().Initialise(thisTransform.position, new Vector2(10f, 2f).normalized, 550f);
 		shotsFired++;
 		

@@ -63,7 +63,7 @@ public class HelicopterBombBehaviour : MonoBehaviour {
 			
 			GameObject.Find("AudioManager").GetComponent<AudioManager>().playMissileExplosionSound();
 			
-			GameObject fire = (GameObject)Instantiate(firePrefab);
+			GameObject fire = Instantiate(firePrefab);
 			fire.transform.position = thisTransform.position;
 			fire.transform.parent = GameObject.Find("HelicopterTriggers").transform;
 		}

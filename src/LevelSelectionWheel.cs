@@ -174,7 +174,7 @@ public class LevelSelectionWheel : MonoBehaviour
 	void DisplayImages()
 	{
 		for (int i = 0; i < sprites.Length; i++) {
-			GameObject temp = GameObject.Instantiate (ScrollablePrefab) as GameObject;
+			GameObject temp = GameObject.Instantiate (ScrollablePrefab);
 			temp.GetComponent<Image> ().sprite = sprites [i];
 			temp.name = "" + sprites [i].name;
 			temp.GetComponent<Transform> ().SetParent (carousel.transform);

@@ -108,7 +108,7 @@ public class Main : MonoBehaviour
                 if (InLevel)
                 {
                     //Get distance travelled
-                    distance = Mathf.Abs((int)levelStartPos - (int)platforms.transform.position.x);
+                    distance = Mathf.Abs(levelStartPos - (int)platforms.transform.position.x);
 
                     UpdateProgressSlider();
 

@@ -41,20 +41,20 @@ public class MainMenu : MonoBehaviour {
 
 
 						//singleton game instance and ad manager 
-						GameObject theAudioManager = Instantiate (AudioManager) as GameObject;
+						GameObject theAudioManager = Instantiate (AudioManager);
 						// The clones are renamed because other scripts look them up by exact name
 						// with GameObject.Find, and Instantiate would add "(Clone)" to the name.
 						theAudioManager.name = "AudioManager";
 						DontDestroyOnLoad (theAudioManager);
-						GameObject theAdManager = Instantiate (AdManager) as GameObject;
+						GameObject theAdManager = Instantiate (AdManager);
 						theAdManager.name = "AdManager";
 						DontDestroyOnLoad (theAdManager);
 
-						GameObject theIAPManager = Instantiate (IAPManager) as GameObject;
+						GameObject theIAPManager = Instantiate (IAPManager);
 						theIAPManager.name = "IAPManager";
 						DontDestroyOnLoad (theIAPManager);
 
-						GameObject theHardwareBackButton = Instantiate (hardwareBackButton) as GameObject;
+						GameObject theHardwareBackButton = Instantiate (hardwareBackButton);
 						theHardwareBackButton.name = "HardwareBackButton";
 						DontDestroyOnLoad (theHardwareBackButton);
 

@@ -53,7 +53,7 @@ public class MissileBehaviour : MonoBehaviour
 				// the warning sits at pixel 50, level with the missile's height.
 				Vector3 warningImagePos = new Vector3 (Screen.width * 0.05f, 0, Camera.main.transform.position.z);
 				warningImagePos = Camera.main.ScreenToWorldPoint (warningImagePos);
-				warningImage.transform.position = (Vector2)new Vector2 (warningImagePos.x, thisTransform.position.y);
+				warningImage.transform.position = new Vector2 (warningImagePos.x, thisTransform.position.y);
 				flashTimer += Time.deltaTime;
 				// With flashDelay 0.1 the colour swaps about ten times a second; the timer resets
 				// to 0, so frame time past the delay is dropped.

@@ -65,7 +65,7 @@ public class Ropebehaviour : MonoBehaviour {
         for (int i = 0; i < MaxLinks; i++)
         {
             //	create copy of link
-            links.Add((GameObject)Instantiate(Link));
+            links.Add(Instantiate(Link));
             links[i].transform.parent = GameObject.Find("Rope").transform;
 			links[i].GetComponent<SpriteRenderer>().sprite = LinkSprite;
 			links[i].SetActive(false);
@@ -207,7 +207,7 @@ public class Ropebehaviour : MonoBehaviour {
     }
     Vector2 GetDirection(Vector3 pointOne, Vector3 pointTwo, float distance)
     {
-        Vector2 temp = (Vector2)(pointTwo - pointOne);
+        Vector2 temp = pointTwo - pointOne;
         // A zero distance gives a zero divide here.
         temp /= distance; // normalise the vector into a unit vector
         return temp;

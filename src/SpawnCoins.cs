@@ -40,7 +40,7 @@ public class SpawnCoins : MonoBehaviour
             // Random.Range returns 0 and indexing an empty list throws.
             int index = Random.Range(0, platformsProcessed.Count);
             float extentsX = platformsProcessed[index].GetComponent<SpriteRenderer>().sprite.bounds.extents.x;
-            coins.Add((GameObject)GameObject.Instantiate(coinPrefab));
+            coins.Add(GameObject.Instantiate(coinPrefab));
             coins[i].transform.position = platformsProcessed[index].transform.position;
             // Random x within the platform width, lifted 1.5 units above its centre.
             coins[i].transform.position = new Vector3(coins[i].transform.position.x + Random.Range(-extentsX, extentsX), coins[i].transform.position.y + 1.5f, coins[i].transform.position.z);
