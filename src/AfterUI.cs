@@ -786,14 +786,11 @@ public class AfterUI : MonoBehaviour
 		
 		transform.GetComponent<WinAPrizePopUp>().ShowHideWinPrize(true);
 		
-		string prize = string.Empty;
-		
-		Sprite noPrize = transform.GetComponent<WinAPrizePopUp>().coinSprite;
 		// The coin sprite is the default prize picture, and ChoosePrize replaces it only when a
 		// character is won.
 		transform.GetComponent<WinAPrizePopUp>().prizeSprite = transform.GetComponent<WinAPrizePopUp>().coinSprite;
 		
-		prize = ChoosePrize();
+		string prize = ChoosePrize();
 		
 		GameObject.Find("PrizeText").GetComponent<Text>().text = prize;
 		GameObject.Find("PrizeText2").GetComponent<Text>().text = prize;
@@ -1287,12 +1284,12 @@ public class AfterUI : MonoBehaviour
 			break;
 		}
 		
-		AndroidRateUsPopUp rateMePopUp = AndroidRateUsPopUp.Create (message
-		                                                            , " "
-		                                                            , "https://play.google.com/store/apps/details?id=com.brideren.runthejoint"
-		                                                            , okButton
-		                                                            , laterButton
-		                                                            , neverButton);
+		AndroidRateUsPopUp.Create (message
+		                           , " "
+		                           , "https://play.google.com/store/apps/details?id=com.brideren.runthejoint"
+		                           , okButton
+		                           , laterButton
+		                           , neverButton);
 	}
 	
 	private void CreateAndShowAd()

@@ -106,8 +106,7 @@ public class BeforeUI : MonoBehaviour {
 	/// sprites that wheel holds.
 	/// </summary>
 	public int GetNumberOfCharacters() {
-		int returnValue = GameObject.Find("SelectionWheel").GetComponent<CharacterSelectionWheel>().sprites.Length;
-		return returnValue;
+		return GameObject.Find("SelectionWheel").GetComponent<CharacterSelectionWheel>().sprites.Length;
 	}
 
 }

@@ -50,8 +50,7 @@ public class CameraRotation : MonoBehaviour
         thisTransform.rotation = Quaternion.Euler(targetRotationVector);
 
         // Tilt is folded into 0 to 90, so it reads the same either side of a right angle.
-        float absoluteRotation = currentRotation;
-        absoluteRotation = Mathf.Abs(IsGreaterThan90(currentRotation));
+        float absoluteRotation = Mathf.Abs(IsGreaterThan90(currentRotation));
         
         float reducedRotation = absoluteRotation / 10;
 

@@ -19,23 +19,17 @@ public class FollowCameraRotation : MonoBehaviour {
 	{
 		if(followXRotation)
 		{
-			var temp = new Quaternion ();
-			temp = Quaternion.Euler(Camera.main.transform.eulerAngles.x, thisTransform.eulerAngles.y, thisTransform.eulerAngles.z);
-			thisTransform.rotation = temp;
+			thisTransform.rotation = Quaternion.Euler(Camera.main.transform.eulerAngles.x, thisTransform.eulerAngles.y, thisTransform.eulerAngles.z);
 		}
 		
 		if(followYRotation)
 		{
-			var temp = new Quaternion ();
-			temp = Quaternion.Euler(thisTransform.eulerAngles.x, Camera.main.transform.eulerAngles.y, thisTransform.eulerAngles.z);
-			thisTransform.rotation = temp;
+			thisTransform.rotation = Quaternion.Euler(thisTransform.eulerAngles.x, Camera.main.transform.eulerAngles.y, thisTransform.eulerAngles.z);
 		}
 		
 		if(followZRotation)
 		{
-			var temp = new Quaternion ();
-			temp = Quaternion.Euler(thisTransform.eulerAngles.x, thisTransform.eulerAngles.y, Camera.main.transform.eulerAngles.z);
-			thisTransform.rotation = temp;
+			thisTransform.rotation = Quaternion.Euler(thisTransform.eulerAngles.x, thisTransform.eulerAngles.y, Camera.main.transform.eulerAngles.z);
 		}
 	}
 }

@@ -20,8 +20,7 @@ public class FollowTransform : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		var pos = new Vector3();
-		pos = thisTransform.position;
+		var pos = thisTransform.position;
 		
 		if(xAxis)
 			pos.x = followTarget.position.x + offset.x;

@@ -200,9 +200,8 @@ public class LanguageSelectionWheel : MonoBehaviour {
 	/// </summary>
 	private void CalculateBounds()
 	{
-		int index = scrollables.Count - 1;
 		carouselMaxBounds = scrollables[0].transform.localPosition;
-		carouselMinBounds = -scrollables[index].transform.localPosition;
+		carouselMinBounds = -scrollables[scrollables.Count - 1].transform.localPosition;
 	}
 
 	/// <summary>
@@ -377,10 +376,9 @@ public class LanguageSelectionWheel : MonoBehaviour {
 					selectedScrollabelIndex = i;
 					selectedScrollable = scrollables[selectedScrollabelIndex];
 					MoveInHierarchy(selectedScrollable, scrollables.Count);
-					RectTransform selectedTransform = selectedScrollable.GetComponent<RectTransform>();
 					// Scale changes by scaleSpeed per frame, clamped between
 					// originalScale*minScale and originalScale.
-					selectedTransform.localScale += new Vector3(scaleSpeed, scaleSpeed, 0f);
+					selectedScrollable.GetComponent<RectTransform>().localScale += new Vector3(scaleSpeed, scaleSpeed, 0f);
 					if (selectedScrollable.GetComponent<RectTransform>().localScale.x > originalScale.x)
 					{
 						selectedScrollable.GetComponent<RectTransform>().localScale = originalScale;
@@ -391,8 +389,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 				else
 				{
 					scrollables[i].GetComponent<Text>().color = unselectedColor;
-					RectTransform unselectedTransform = scrollables[i].GetComponent<RectTransform>();
-					unselectedTransform.localScale -= new Vector3(scaleSpeed, scaleSpeed, 0f);
+					scrollables[i].GetComponent<RectTransform>().localScale -= new Vector3(scaleSpeed, scaleSpeed, 0f);
 					if (scrollables[i].GetComponent<RectTransform>().localScale.x < smallestScale.x)
 					{
 						scrollables[i].GetComponent<RectTransform>().localScale = smallestScale;
@@ -414,8 +411,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 				selectedScrollabelIndex = j;
 				selectedScrollable = scrollables[j];
 				MoveInHierarchy(selectedScrollable, scrollables.Count);
-				RectTransform selectedTransform = selectedScrollable.GetComponent<RectTransform>();
-				selectedTransform.localScale += new Vector3(scaleSpeed, scaleSpeed, 0f);
+				selectedScrollable.GetComponent<RectTransform>().localScale += new Vector3(scaleSpeed, scaleSpeed, 0f);
 				if (scrollables[j].GetComponent<RectTransform>().localScale.x > originalScale.x)
 				{
 					scrollables[j].GetComponent<RectTransform>().localScale = originalScale;
@@ -425,8 +421,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 			}
 			else
 			{
-				RectTransform unselectedTransform = scrollables[j].GetComponent<RectTransform>();
-				unselectedTransform.localScale -= new Vector3(scaleSpeed, scaleSpeed, 0f);
+				scrollables[j].GetComponent<RectTransform>().localScale -= new Vector3(scaleSpeed, scaleSpeed, 0f);
 				if (scrollables[j].GetComponent<RectTransform>().localScale.x < smallestScale.x)
 				{
 					scrollables[j].GetComponent<RectTransform>().localScale = smallestScale;
@@ -443,7 +438,7 @@ public class LanguageSelectionWheel : MonoBehaviour {
 	/// </summary>
 	private void MoveInHierarchy(GameObject obj, int delta)
 	{
-		int siblingIndex = base.transform.GetSiblingIndex();
+		int siblingIndex = transform.GetSiblingIndex();
 		obj.transform.SetSiblingIndex(siblingIndex + delta);
 	}
 

@@ -79,8 +79,6 @@ public class Levelbehaviour : MonoBehaviour
 
 		physicsObjects = GameObject.FindGameObjectsWithTag ("PhysicsScroller");
 		GameObject[] positionObjects = GameObject.FindGameObjectsWithTag ("PositionScroller");
-		// The slowed scrollers found here are never used.
-		GameObject[] slowObjects = GameObject.FindGameObjectsWithTag ("SlowedScroller");
 
 		foreach (GameObject obj in physicsObjects) {
 			StopObject(obj);

@@ -119,8 +119,6 @@ public class Ropebehaviour : MonoBehaviour {
         for (int link = 1; link < numberOfLinks - 1; link++)
         {
             links[link].name = "Link " + link;
-            Vector3 pos = links[link - 1].GetComponent<Transform>().position;
-            pos.x += links[link - 1].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2;
             AttachLink(link, links[link - 1]);
         }
     }

@@ -17,7 +17,6 @@ public class SpawnCoins : MonoBehaviour
     {
         coins = new List<GameObject>();
         inmateTransform = GameObject.Find("inmate").transform;
-        GameObject[] platformpos = GameObject.FindGameObjectsWithTag("Platform");
         List<GameObject> platformsbeyondInmate = GameObject.FindGameObjectsWithTag("Platform").ToList();
         List<GameObject> platformsProcessed = new List<GameObject>();
         for (int i = 0; i < platformsbeyondInmate.Count; i++)
