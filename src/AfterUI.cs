@@ -474,15 +474,15 @@ public class AfterUI : MonoBehaviour
 		}
 		
 		displayGiftPanel = active;
-		GameObject b = GameObject.Find ("FreeGift");
+		GameObject freeGiftPanel = GameObject.Find ("FreeGift");
 			
-		b.GetComponent<Image> ().enabled = active;
+		freeGiftPanel.GetComponent<Image> ().enabled = active;
 		GameObject.Find("FreeGiftText").GetComponent<Text>().enabled = active;
 		
 		// When a gift is ready, only the claim button is shown. Otherwise the countdown and image
 		// are shown and the button is disabled.
 		if (freeGift) {
-			b.GetComponent<Image> ().enabled = active;
+			freeGiftPanel.GetComponent<Image> ().enabled = active;
 			GameObject.Find ("FreeGiftButton").GetComponent<Button> ().enabled = active;
 			GameObject.Find ("FreeGiftButton").GetComponent<Image> ().enabled = active;
 			GameObject.Find("FreeGiftText").GetComponent<Text>().text = freeGiftText;
@@ -500,12 +500,12 @@ public class AfterUI : MonoBehaviour
 	
 	public void SetupEarnCoins(bool active)
 	{
-		GameObject b = GameObject.Find ("EarnCoins");
-		b.GetComponent<Image> ().enabled = active;
-		b.GetComponentInChildren<Button> ().enabled = active;
-		b.GetComponentInChildren<Text>().enabled = active;
+		GameObject earnCoinsPanel = GameObject.Find ("EarnCoins");
+		earnCoinsPanel.GetComponent<Image> ().enabled = active;
+		earnCoinsPanel.GetComponentInChildren<Button> ().enabled = active;
+		earnCoinsPanel.GetComponentInChildren<Text>().enabled = active;
 		
-		Image[] images = b.GetComponentsInChildren<Image> ();
+		Image[] images = earnCoinsPanel.GetComponentsInChildren<Image> ();
 		for (int i = 0; i < images.Length; i++) {
 			images [i].enabled = active;
 		}
@@ -516,22 +516,22 @@ public class AfterUI : MonoBehaviour
 		// The prize crate costs 100 coins, so it only appears with at least 100 coins. Otherwise
 		// ad removal fills its slot when ads are still on.
 		if (PlayerPrefs.GetInt ("CoinCount") > 99) {
-			GameObject b = GameObject.Find ("WinAPrize");
-			b.GetComponent<Image> ().enabled = active;
-			b.GetComponentInChildren<Button> ().enabled = active;
-			b.GetComponentInChildren<Text>().enabled = active;
+			GameObject winAPrizePanel = GameObject.Find ("WinAPrize");
+			winAPrizePanel.GetComponent<Image> ().enabled = active;
+			winAPrizePanel.GetComponentInChildren<Button> ().enabled = active;
+			winAPrizePanel.GetComponentInChildren<Text>().enabled = active;
 		
-			Image[] images = b.GetComponentsInChildren<Image> ();
+			Image[] images = winAPrizePanel.GetComponentsInChildren<Image> ();
 			for (int i = 0; i < images.Length; i++) {
 				images [i].enabled = active;
 			}
 		} else {
-			GameObject b = GameObject.Find ("WinAPrize");
-			b.GetComponent<Image> ().enabled = false;
-			b.GetComponentInChildren<Button> ().enabled = false;
-			b.GetComponentInChildren<Text>().enabled = false;
+			GameObject winAPrizePanel = GameObject.Find ("WinAPrize");
+			winAPrizePanel.GetComponent<Image> ().enabled = false;
+			winAPrizePanel.GetComponentInChildren<Button> ().enabled = false;
+			winAPrizePanel.GetComponentInChildren<Text>().enabled = false;
 		
-			Image[] images = b.GetComponentsInChildren<Image> ();
+			Image[] images = winAPrizePanel.GetComponentsInChildren<Image> ();
 			for (int i = 0; i < images.Length; i++) {
 				images [i].enabled = false;
 			}
@@ -548,43 +548,43 @@ public class AfterUI : MonoBehaviour
 	/// </summary>
 	public void SetUpRemoveAds(bool active)
 	{
-		GameObject a = GameObject.Find("FreeGift");
-		GameObject eC = GameObject.Find ("EarnCoins");
-		GameObject wAP = GameObject.Find ("WinAPrize");
-		GameObject rA = GameObject.Find ("RemoveAds");
+		GameObject freeGiftPanel = GameObject.Find("FreeGift");
+		GameObject earnCoinsPanel = GameObject.Find ("EarnCoins");
+		GameObject winAPrizePanel = GameObject.Find ("WinAPrize");
+		GameObject removeAdsPanel = GameObject.Find ("RemoveAds");
 		
-		rA.GetComponent<Image> ().enabled = active;
+		removeAdsPanel.GetComponent<Image> ().enabled = active;
 		
 		// The button is expected to be the first child, with its label as that child's first
 		// child.
-		rA.transform.GetChild(0).GetComponent<Image>().enabled = active;
-		rA.transform.GetChild(0).GetComponent<Button>().enabled = active;
+		removeAdsPanel.transform.GetChild(0).GetComponent<Image>().enabled = active;
+		removeAdsPanel.transform.GetChild(0).GetComponent<Button>().enabled = active;
 		
-		rA.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().enabled = active;
+		removeAdsPanel.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().enabled = active;
 		
-		if(!a.GetComponent<Image>().enabled)
+		if(!freeGiftPanel.GetComponent<Image>().enabled)
 		{
-			rA.transform.position = a.transform.position;
-		}else if(!eC.GetComponent<Image>().enabled)
+			removeAdsPanel.transform.position = freeGiftPanel.transform.position;
+		}else if(!earnCoinsPanel.GetComponent<Image>().enabled)
 		{
-			rA.transform.position = eC.transform.position;
-		}else if(!wAP.GetComponent<Image>().enabled)
+			removeAdsPanel.transform.position = earnCoinsPanel.transform.position;
+		}else if(!winAPrizePanel.GetComponent<Image>().enabled)
 		{
-			rA.transform.position = wAP.transform.position;
+			removeAdsPanel.transform.position = winAPrizePanel.transform.position;
 		}
 		
 	}
 	
 	public void SetupTrialCharacter (bool active)
 	{
-		GameObject b = GameObject.Find ("CharacterTrial");
+		GameObject characterTrialPanel = GameObject.Find ("CharacterTrial");
 		System.Collections.Generic.List<int> uniqueNumbers = new System.Collections.Generic.List<int>();
 		
 		// Slot use depends on how many characters are locked. Three or more fill all three slots,
 		// two use the outer slots, and one uses the middle slot.
 		if(lockedCharacters.Count > 2)
 		{
-			b.GetComponent<Image> ().enabled = active;
+			characterTrialPanel.GetComponent<Image> ().enabled = active;
 			
 			uniqueNumbers = GetUniqueNumbers(3);
 			
@@ -606,7 +606,7 @@ public class AfterUI : MonoBehaviour
 			
 		}else if(lockedCharacters.Count > 1)
 		{
-			b.GetComponent<Image> ().enabled = active;
+			characterTrialPanel.GetComponent<Image> ().enabled = active;
 			
 			uniqueNumbers = GetUniqueNumbers(2);
 			
@@ -621,7 +621,7 @@ public class AfterUI : MonoBehaviour
 			GameObject.Find ("trialButtonThree").GetComponent<Button>().enabled = active;
 		}else if(lockedCharacters.Count > 0)
 		{
-			b.GetComponent<Image> ().enabled = active;
+			characterTrialPanel.GetComponent<Image> ().enabled = active;
 			
 			uniqueNumbers = GetUniqueNumbers(1);
 			
@@ -637,17 +637,17 @@ public class AfterUI : MonoBehaviour
 		// The buy offer picks any locked character. The list must not be empty, or Random.Range
 		// returns 0 and indexing fails. SelectPanelsToDisplay checks for this before calling.
 		GameObject.Find ("BuyCharacterImage").GetComponent<Image>().sprite = GameObject.Find(""+lockedCharacters[Random.Range(0, lockedCharacters.Count)]).GetComponent<Image>().sprite;
-		GameObject a = GameObject.Find("BuyCharacter");
-		a.GetComponent<Image>().enabled = active;
-		a.GetComponentInChildren<Button>().enabled = active;
-		a.GetComponentInChildren<Text>().enabled = active;
+		GameObject buyCharacterPanel = GameObject.Find("BuyCharacter");
+		buyCharacterPanel.GetComponent<Image>().enabled = active;
+		buyCharacterPanel.GetComponentInChildren<Button>().enabled = active;
+		buyCharacterPanel.GetComponentInChildren<Text>().enabled = active;
 		
 		//Find the character
 		int i = int.Parse (GameObject.Find("BuyCharacterImage").GetComponent<Image>().sprite.name);
 		//Then based off the value get the correct description from the array
-		a.GetComponentInChildren<Text>().text = GameObject.Find("Canvas").GetComponent<LoadTextCharacterDescriptions>().CharacaterDescriptions[i];
+		buyCharacterPanel.GetComponentInChildren<Text>().text = GameObject.Find("Canvas").GetComponent<LoadTextCharacterDescriptions>().CharacaterDescriptions[i];
 		
-		Image[] images = a.GetComponentsInChildren<Image> ();
+		Image[] images = buyCharacterPanel.GetComponentsInChildren<Image> ();
 		for (int j = 0; j < images.Length; j++) {
 			images [j].enabled = active;
 		}
@@ -671,12 +671,12 @@ public class AfterUI : MonoBehaviour
 		freeGift = false;
 		SetTimeDifference ();
 		
-		GameObject b = GameObject.Find ("FreeGift");
+		GameObject freeGiftPanel = GameObject.Find ("FreeGift");
 			
-		b.GetComponent<Image> ().enabled = true;
+		freeGiftPanel.GetComponent<Image> ().enabled = true;
 		GameObject.Find("FreeGiftText").GetComponent<Text>().text = freeGiftInText;
 		
-		Text[] texts = b.GetComponentsInChildren<Text> ();
+		Text[] texts = freeGiftPanel.GetComponentsInChildren<Text> ();
 		for (int i = 0; i < texts.Length; i++) {
 			texts [i].enabled = true;
 		}
@@ -692,11 +692,11 @@ public class AfterUI : MonoBehaviour
 		freeGiftPopUp.GetComponent<CanvasGroup> ().interactable = true;
 		
 		// The integer Range excludes its maximum, so the gift is 20 to 120 coins inclusive.
-		int g = Random.Range (20, 121);
-		GameObject.Find("FreeGiftTextOne").GetComponent<Text>().text = "" + g;
-		GameObject.Find("FreeGiftTextTwo").GetComponent<Text>().text = "" + g;
+		int giftCoins = Random.Range (20, 121);
+		GameObject.Find("FreeGiftTextOne").GetComponent<Text>().text = "" + giftCoins;
+		GameObject.Find("FreeGiftTextTwo").GetComponent<Text>().text = "" + giftCoins;
 		
-		GameObject.Find("Main").GetComponent<Main>().CoinCount += g;
+		GameObject.Find("Main").GetComponent<Main>().CoinCount += giftCoins;
 		
 		// The in-memory count and the saved count are kept in step after every change.
 		PlayerPrefs.SetInt("CoinCount", GameObject.Find("Main").GetComponent<Main>().CoinCount);
@@ -738,11 +738,11 @@ public class AfterUI : MonoBehaviour
 	
 	public void SetupTrialBuyPanel(bool active)
 	{
-		GameObject b = GameObject.Find ("TrialBuy");
+		GameObject trialBuyPanel = GameObject.Find ("TrialBuy");
 		
-		b.GetComponent<CanvasGroup> ().alpha = System.Convert.ToInt32 (active);
-		b.GetComponent<CanvasGroup> ().interactable = active;
-		b.GetComponent<CanvasGroup> ().blocksRaycasts = active;
+		trialBuyPanel.GetComponent<CanvasGroup> ().alpha = System.Convert.ToInt32 (active);
+		trialBuyPanel.GetComponent<CanvasGroup> ().interactable = active;
+		trialBuyPanel.GetComponent<CanvasGroup> ().blocksRaycasts = active;
 		
 		GameObject.Find ("TrialBuyText").GetComponent<Text> ().text = GameObject.Find ("Canvas").GetComponent<LoadTextCharacterDescriptions> ().CharacterTrialDescription (GetCurrentCharacterIndex ());
 		GameObject.Find ("TrialBuyCharacterImage").GetComponent<Image> ().sprite = GameObject.Find ("" + GetCurrentCharacterIndex ()).GetComponent<Image> ().sprite;
@@ -799,7 +799,7 @@ public class AfterUI : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns the coin amount as text, or an empty string when a character is won. The draw a is 0
+	/// Returns the coin amount as text, or an empty string when a character is won. The draw is 0
 	/// to 99. With HasWonCharacter set, 0–9 is a character if any are locked, 10–54 gives 25, 55–89
 	/// gives 50, 90–92 gives 150, 94–97 gives 175, and 93, 98 and 99 give 100. Without it, the
 	/// character band is 0–24, and 25–54 gives 25. With no locked characters, the low band falls
@@ -809,41 +809,41 @@ public class AfterUI : MonoBehaviour
 	{
 		string prize = string.Empty;
 		
-		int a = Random.Range(0, 100);
+		int draw = Random.Range(0, 100);
 		// The raw draw is stored so the prize popup can read it.
-		PlayerPrefs.SetInt ("PrizeWon", a);
+		PlayerPrefs.SetInt ("PrizeWon", draw);
 		
 		if (PlayerPrefs.GetInt ("HasWonCharacter") == 1) {
-			if (a >= 0 && a < 10 && lockedCharacters.Count > 0) {
+			if (draw >= 0 && draw < 10 && lockedCharacters.Count > 0) {
 				int i = Random.Range(0, lockedCharacters.Count);
 				
 				transform.GetComponent<WinAPrizePopUp>().prizeSprite = GameObject.Find("" + lockedCharacters[i]).GetComponent<Image>().sprite;
 				prize = "";
-			} else if(a >= 10 && a < 55){
+			} else if(draw >= 10 && draw < 55){
 				prize = "25";
-			} else if(a >= 55 && a < 90){
+			} else if(draw >= 55 && draw < 90){
 				prize = "50";
-			} else if(a >= 90 && a < 93){
+			} else if(draw >= 90 && draw < 93){
 				prize = "150";
-			} else if(a >= 94 && a < 98){
+			} else if(draw >= 94 && draw < 98){
 				prize = "175";
 			} else{
 				prize = "100";
 			}
 		}
 		else {
-			if (a >= 0 && a < 25 && lockedCharacters.Count > 0) {
+			if (draw >= 0 && draw < 25 && lockedCharacters.Count > 0) {
 				int i = Random.Range(0, lockedCharacters.Count);
 				
 				transform.GetComponent<WinAPrizePopUp>().prizeSprite = GameObject.Find("" + lockedCharacters[i]).GetComponent<Image>().sprite;
 				prize = "";
-			} else if(a >= 10 && a < 55){
+			} else if(draw >= 10 && draw < 55){
 				prize = "25";
-			} else if(a >= 55 && a < 90){
+			} else if(draw >= 55 && draw < 90){
 				prize = "50";
-			} else if(a >= 90 && a < 93){
+			} else if(draw >= 90 && draw < 93){
 				prize = "150";
-			} else if(a >= 94 && a < 98){
+			} else if(draw >= 94 && draw < 98){
 				prize = "175";
 			} else{
 				prize = "100";
@@ -1162,7 +1162,7 @@ public class AfterUI : MonoBehaviour
 	/// </summary>
 	System.Collections.Generic.List<int> GetUniqueNumbers(int howMany)
 	{
-		System.Collections.Generic.List<int> sentToTouch = new System.Collections.Generic.List<int>();
+		System.Collections.Generic.List<int> uniqueNumbers = new System.Collections.Generic.List<int>();
 		System.Collections.Generic.List<int> tempLockedCharacters = new System.Collections.Generic.List<int>();
 		
 		foreach(int number in lockedCharacters)
@@ -1173,11 +1173,11 @@ public class AfterUI : MonoBehaviour
 		}
 		
 		for (int i = 0; i < howMany; i++) {
-			sentToTouch.Add (tempLockedCharacters [Random.Range (0, tempLockedCharacters.Count)]);
+			uniqueNumbers.Add (tempLockedCharacters [Random.Range (0, tempLockedCharacters.Count)]);
 			
-			tempLockedCharacters.Remove (sentToTouch [i]);
+			tempLockedCharacters.Remove (uniqueNumbers [i]);
 		}
-		return sentToTouch;
+		return uniqueNumbers;
 	}
 		
 	public int GetCurrentCharacterIndex ()

@@ -50,7 +50,7 @@ public class CameraRotation : MonoBehaviour
         thisTransform.rotation = Quaternion.Euler(targetRotationVector);
 
         // Tilt is folded into 0 to 90, so it reads the same either side of a right angle.
-        float absoluteRotation = Mathf.Abs(IsGreaterThan90(currentRotation));
+        float absoluteRotation = Mathf.Abs(MirrorAbove90(currentRotation));
         
         float reducedRotation = absoluteRotation / 10;
 
@@ -70,13 +70,13 @@ public class CameraRotation : MonoBehaviour
     /// Mirrors angles above 90 back down, for example 120 becomes 60; it recurses until the result
     /// is 90 or less.
     /// </summary>
-    float IsGreaterThan90(float input)
+    float MirrorAbove90(float input)
     {
         if(input > 90)
         {
             float difference = Mathf.Abs(input - 90);
             input = Mathf.Abs(90 - difference);
-            input = IsGreaterThan90(input);
+            input = MirrorAbove90(input);
         }
         return input;
     }

@@ -174,14 +174,14 @@ public class LevelSelectionWheel : MonoBehaviour
 	void DisplayImages()
 	{
 		for (int i = 0; i < sprites.Length; i++) {
-			GameObject temp = GameObject.Instantiate (ScrollablePrefab);
-			temp.GetComponent<Image> ().sprite = sprites [i];
-			temp.name = "" + sprites [i].name;
-			temp.GetComponent<Transform> ().SetParent (carousel.transform);
+			GameObject scrollable = GameObject.Instantiate (ScrollablePrefab);
+			scrollable.GetComponent<Image> ().sprite = sprites [i];
+			scrollable.name = "" + sprites [i].name;
+			scrollable.GetComponent<Transform> ().SetParent (carousel.transform);
 			// Reset after SetParent because reparenting keeps world scale, which would distort
 			// localScale under a scaled canvas.
-			temp.transform.localScale = new Vector3 (1, 1, 1);
-			scrollables.Add (temp);
+			scrollable.transform.localScale = new Vector3 (1, 1, 1);
+			scrollables.Add (scrollable);
 		}
 
 		Vector2[] positions = GetPositions ();

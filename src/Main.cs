@@ -275,16 +275,16 @@ public class Main : MonoBehaviour
     /// </summary>
     public int GetNextLevelNumber()
     {
-        string name = Application.loadedLevelName;
+        string sceneName = Application.loadedLevelName;
 
         string levelNumber = string.Empty;
         int number = 0;
 
-        for (int i = 0; i < name.Length; i++)
+        for (int i = 0; i < sceneName.Length; i++)
         {
-            if (System.Char.IsDigit(name[i]))
+            if (System.Char.IsDigit(sceneName[i]))
             {
-                levelNumber += name[i];
+                levelNumber += sceneName[i];
             }
         }
 

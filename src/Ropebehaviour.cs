@@ -125,16 +125,16 @@ public class Ropebehaviour : MonoBehaviour {
 
     void AttachLink(int i, GameObject objOne)
     {
-        HingeJoint2D tempJoint = links[i].GetComponent<HingeJoint2D>();
+        HingeJoint2D joint = links[i].GetComponent<HingeJoint2D>();
 		
-		tempJoint.connectedBody = objOne.GetComponent<Rigidbody2D>();
+		joint.connectedBody = objOne.GetComponent<Rigidbody2D>();
 		if(i == 0){
 			// The first link uses a fixed offset on StartPoint rather than a half-width one.
-			tempJoint.connectedAnchor = new Vector2(0.28f, 0.1f);
+			joint.connectedAnchor = new Vector2(0.28f, 0.1f);
 		} else { 
-			tempJoint.connectedAnchor = new Vector2(links[i].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2, 0f);
+			joint.connectedAnchor = new Vector2(links[i].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2, 0f);
 		}
-        tempJoint.anchor = new Vector2(-links[i].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2, 0f);
+        joint.anchor = new Vector2(-links[i].GetComponent<SpriteRenderer>().sprite.bounds.size.x / 2, 0f);
     }
 
     void Update()
@@ -205,10 +205,10 @@ public class Ropebehaviour : MonoBehaviour {
     }
     Vector2 GetDirection(Vector3 pointOne, Vector3 pointTwo, float distance)
     {
-        Vector2 temp = pointTwo - pointOne;
+        Vector2 direction = pointTwo - pointOne;
         // A zero distance gives a zero divide here.
-        temp /= distance; // normalise the vector into a unit vector
-        return temp;
+        direction /= distance; // normalise the vector into a unit vector
+        return direction;
     }
     float ConvertToAngle(Vector2 direction)
     {
